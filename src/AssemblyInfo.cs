@@ -10,3 +10,4 @@ using System.Security;
 [assembly: AssemblyProduct("Example Telephony Suite")]
 [assembly: AssemblyCulture("")]
 [assembly: AllowPartiallyTrustedCallers]
+[assembly: InternalsVisibleTo("PluginLauncher.Tests")]

@@ -39,10 +39,10 @@ namespace ExtensionInstallation
             {
                 if (_mInstallTech == InstallTech.Chrome)
                 {
-                    var strKey = @"SOFTWARE\Wow6432Node\Google\Chrome\Extensions\bbjinngbahmhmfpblepnoooloiohglgj";
+                    var strKey = @"SOFTWARE\Wow6432Node\Google\Chrome\Extensions";
                     var oHKLMKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(strKey, false);
                     if (oHKLMKey == null) return false;
-                    return true;
+                    return oHKLMKey.GetValueNames().Contains("bbjinngbahmhmfpblepnoooloiohglgj");
                 }
                 else if (_mInstallTech == InstallTech.Firefox)
                 {
@@ -67,7 +67,7 @@ namespace ExtensionInstallation
             {
                 // Admin rights are needed because the install writes to HKLM and the shared
                 // install folder.
-                if (PluginCommon.IsCurrentUserAdmin())
+                if (PluginCommon.IsRunningAsAdministrator())
                 {
                     if (CheckIfBrowserInstalled())
                     {
@@ -98,7 +98,7 @@ namespace ExtensionInstallation
                 var strFile = string.Format("{0}\\{1}", _mstrCustomInstallFolder, _mstrChromeExtensionFile);
                 // The browser is started by the name "chrome", so it must be found on the system's
                 // search path.
-                var oPSI = new System.Diagnostics.ProcessStartInfo("chrome", strFile);
+                var oPSI = new System.Diagnostics.ProcessStartInfo("chrome", "\"" + strFile + "\"");
                 System.Diagnostics.Process.Start(oPSI);
             }
         }

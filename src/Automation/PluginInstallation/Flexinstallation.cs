@@ -120,6 +120,29 @@ namespace Automation.PluginInstallation
 
         #endregion
 
+        #region Constructor
+
+        public Flexinstallation()
+        {
+            //The patch writes the debugger's config file into the user's application-data folder
+            //and the trust files, embedded below _assemblyRawPath, into Flash Player's trust
+            //folder below it. Each value carries its own leading separator.
+            _currentUserLocalApplicationPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            _flashCoOpPath = @"\Macromedia\Flash Player\#Security\FlashPlayerTrust";
+            _configFileName = @"\mm.cfg";
+            _patchContent = "ErrorReportingEnable=1\r\nTraceOutputFileEnable=1\r\nTraceOutputFileName={0}\\flashlog.txt\r\n";
+            _assemblyRawPath = "Automation.PluginInstallation.FlashPlayerTrust.";
+            _filesInResource = new string[] { "AutomationTrust.cfg" };
+            //Flash Player update for Windows 8 and Server 2012
+            _flashPlayerWin8Version = "KB3214628";
+            //The installer's debug log below local application data, and its name once renamed
+            _flashInstallerDbgErrorLogPath = @"\Macromedia\Flash Player";
+            _flashInstallerDbgName = "FlashInstall.log";
+            _flInstErrFileNameAfterRename = "FlashInstall.old.log";
+        }
+
+        #endregion
+
         #region DownloadFileFromWeb
 
         //Download file from web
@@ -223,6 +246,7 @@ namespace Automation.PluginInstallation
                 if (_downloadFileCompletedHandler != null)
                 {
                     PluginCommon._Msg = PluginCommon.GetMsgCode("11276473450913186");
+                    PluginCommon.isConnected = e.Error == null && !e.Cancelled;
                     _downloadFileCompletedHandler();
                 }
             }
@@ -267,7 +291,7 @@ namespace Automation.PluginInstallation
                 }
                 _process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
 
-                if (PluginCommon.IsProcessRunInElevatedMode())
+                if (PluginCommon.IsRunningAsAdministrator())
                     _process.StartInfo.Verb = "runas";
 
                 _process.StartInfo.UseShellExecute = false;
@@ -279,7 +303,7 @@ namespace Automation.PluginInstallation
                 if (exitCode == 3010 || exitCode == 2359302)
                 {
                     //Reboot required...
-                    PluginCommon._globalRebootRequired = true;
+                    PluginCommon.isRestartRequired = true;
                     return ErrorCode.Error_None;
                 }
                 else if (exitCode != 0)

@@ -36,6 +36,78 @@ namespace Automation.PluginInstallation
         private readonly string messageText;
 
         /// <summary>
+        /// Shows the result of an installation. The failures that can be retried ask whether to
+        /// retry, and the left button then records the retry.
+        /// </summary>
+        /// <param name="installTech">The technology that was installed.</param>
+        /// <param name="errorCode">The result of the installation.</param>
+        public FrmMessage(InstallTech installTech, ErrorCode errorCode)
+        {
+            InitializeComponent();
+            this.installTech = installTech;
+            maxVisibleLines = 10;
+            bool isRetry = false, isFailure = true;
+            switch (errorCode)
+            {
+                case ErrorCode.Error_None:
+                    messageText = "Automation for {0} was installed successfully.";
+                    isFailure = false;
+                    break;
+                case ErrorCode.Error_ConnectionLost:
+                    messageText = "The connection was lost while downloading {0}. Do you want to retry?";
+                    isRetry = true;
+                    break;
+                case ErrorCode.Error_Aborted:
+                    messageText = "The installation of {0} was cancelled.";
+                    break;
+                case ErrorCode.Error_Installation:
+                    messageText = "{0} could not be installed. Do you want to retry?";
+                    isRetry = true;
+                    break;
+                case ErrorCode.Error_UAC:
+                    messageText = "Administrator rights are needed to install {0}. Start the launcher as an administrator.";
+                    break;
+                case ErrorCode.Error_Patch:
+                    messageText = "Configuring automation for {0} failed. Do you want to retry?";
+                    isRetry = true;
+                    break;
+                case ErrorCode.Error_Restart:
+                    messageText = "Automation for {0} was installed. Restart the computer to finish the installation.";
+                    isFailure = false;
+                    break;
+                case ErrorCode.Error_ExtensionFileNotFound:
+                    messageText = "The {0} extension file was not found.";
+                    break;
+                case ErrorCode.Error_BrowserNotInstalled:
+                    messageText = "{0} is not installed on this computer.";
+                    break;
+                default:
+                    messageText = "An unknown error occurred while installing {0}.";
+                    break;
+            }
+            messageText = string.Format(messageText, installTech);
+
+            if (isRetry)
+            {
+                btnNo.ButtonText = "&Yes";
+                btnOk.ButtonText = "&No";
+            }
+            else
+            {
+                btnNo.Visible = false;
+            }
+            picStopSign.Visible = isFailure;
+            picWarning.Visible = !isFailure;
+
+            // AdjustWidth measures the text in the box and turns word wrap on only for text that
+            // is too wide; SetMessageText then lays the height out by it.
+            txtMessageText.WordWrap = false;
+            txtMessageText.Text = messageText;
+            AdjustWidth();
+            SetMessageText();
+        }
+
+        /// <summary>
         /// Releases the resources used by the form.
         /// </summary>
         /// <param name="disposing">if set to <c>true</c> [disposing].</param>
@@ -377,7 +449,7 @@ namespace Automation.PluginInstallation
         {
             // Only this handler sets the shared flag. Ok closes without touching it, and nothing
             // here resets it.
-            PluginCommon.V_UserClickedYes = true;
+            PluginCommon.isFlexEnabled = true;
             Close();
         }
     }
@@ -583,10 +655,6 @@ namespace Automation.PluginInstallation
             catch
             {
                 this.Refresh();
-            }
-            finally
-            {
-                egraphics.Dispose();
             }
         }
         /// <summary>

@@ -8,7 +8,6 @@ using System.Net;
 using System.Security.Principal;
 using System.Text;
 using System.Windows.Forms;
-using IxbeTro;
 using Microsoft.Win32;
 
 namespace Automation.PluginInstallation
@@ -103,7 +102,7 @@ namespace Automation.PluginInstallation
                 Uri remotefilename = new Uri(DownloadLink);
                 _webClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(updateClient);
                 _webClient.DownloadFileCompleted += new AsyncCompletedEventHandler(downloadClient);
-                _webClient.DownloadFileAsync(remotefilename, Application.StartupPath + System.Resources.Settings.Default.DOWNLOAD_FOLDER + _fileName);
+                _webClient.DownloadFileAsync(remotefilename, Application.StartupPath + Properties.Settings.Default.DOWNLOAD_FOLDER + _fileName);
             }
             catch (System.Exception ex)
             {
@@ -157,8 +156,8 @@ namespace Automation.PluginInstallation
             {
                 Process process;
                 process = new Process();
-                process.StartInfo = new ProcessStartInfo(Application.StartupPath + System.Resources.Settings.Default.DOWNLOAD_FOLDER + _fileName);
-                process.StartInfo.Arguments = System.Resources.Settings.Default.SILVERLIGHT_INSTALL_PARAM;
+                process.StartInfo = new ProcessStartInfo(Application.StartupPath + Properties.Settings.Default.DOWNLOAD_FOLDER + _fileName);
+                process.StartInfo.Arguments = Properties.Settings.Default.SILVERLIGHT_INSTALL_PARAM;
                 process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 if(IsElevated)
                     process.StartInfo.Verb = System.Security.Permissions.PermissionState.Unrestricted.ToString();
@@ -182,13 +181,13 @@ namespace Automation.PluginInstallation
             //Checking whether the silverlight 64 bit setup applies
             if (Silveligh64BitDetection())
             {
-                DownloadLink = System.Resources.Settings.Default.SILVERLIGHT_64_DOWNLOAD_LINK;
-                _fileName = System.Resources.Settings.Default.SILVERLIGHT_64_DOWNLOAD_FILENAME;
+                DownloadLink = Properties.Settings.Default.SILVERLIGHT_64_DOWNLOAD_LINK;
+                _fileName = Properties.Settings.Default.SILVERLIGHT_64_DOWNLOAD_FILENAME;
             }
             else
             {
-                DownloadLink = System.Resources.Settings.Default.SILVERLIGHT_32_DOWNLOAD_LINK;
-                _fileName = System.Resources.Settings.Default.SILVERLIGHT_32_DOWNLOAD_FILENAME;
+                DownloadLink = Properties.Settings.Default.SILVERLIGHT_32_DOWNLOAD_LINK;
+                _fileName = Properties.Settings.Default.SILVERLIGHT_32_DOWNLOAD_FILENAME;
             }
             if (_debuggerExes == null || _debuggerExes.Count == 0)
             {
@@ -215,15 +214,15 @@ namespace Automation.PluginInstallation
                     return ErrorCode.Error_Patch;
 
                 //Delete the existing file
-                if (!DeleteFileIfExists(System.Resources.Settings.Default.DBG_SETTING_FILENAME, out errorMsg))
+                if (!DeleteFileIfExists(Properties.Settings.Default.DBG_SETTING_FILENAME, out errorMsg))
                     return ErrorCode.Error_Patch;
 
                 //Create the setting file
-                if (!CreateSilverlightDebugSettingFile(System.Resources.Settings.Default.WHETHER_64_BITBROWSER_FILENAME, out errorMsg))
+                if (!CreateSilverlightDebugSettingFile(Properties.Settings.Default.WHETHER_64_BITBROWSER_FILENAME, out errorMsg))
                     return ErrorCode.Error_Patch;
 
                 //Run the helper command
-                if (!KillProcess(System.Resources.Settings.Default.SLVHELPER_PROCESS_NAME, out errorMsg))
+                if (!KillProcess(Properties.Settings.Default.SLVHELPER_PROCESS_NAME, out errorMsg))
                     return ErrorCode.Error_Patch;
             }
             finally
@@ -295,6 +294,7 @@ namespace Automation.PluginInstallation
             if (_downloadFileCompletedEvent != null)
             {
                 PluginCommon.BaseUrl = PluginCommon.HandleSpecialCases(DownloadLink);
+                PluginCommon.isConnected = e.Error == null && !e.Cancelled;
                 _downloadFileCompletedEvent();
             }
         }
@@ -306,7 +306,7 @@ namespace Automation.PluginInstallation
         public bool Silveligh64BitDetection()
         {
             bool retVal = false;
-            if (PluginCommon.IsOSBitSystem)
+            if (PluginCommon.Is64BitOperatingSystem())
             {
                 const string keyname32Bit = "Software\\Microsoft\\NET Framework Setup\\NDP\\v4\\Client";
                 const string keyname64Bit = "SOFTWARE\\Wow6432Node\\Microsoft\\.NETFramework\\v4.0.30319\\StartupHookSupport";
@@ -399,8 +399,8 @@ namespace Automation.PluginInstallation
             string cDirectory = Directory.GetCurrentDirectory();
             try
             {
-                if (File.Exists(BinDirectory + System.Resources.Settings.Default.SILVERLIGHT64_CORE_FILE)
-                    && File.Exists(BinDirectory + System.Resources.Settings.Default.WHETHER_64_BITBROWSER_FILENAME))
+                if (File.Exists(BinDirectory + Properties.Settings.Default.SILVERLIGHT64_CORE_FILE)
+                    && File.Exists(BinDirectory + Properties.Settings.Default.WHETHER_64_BITBROWSER_FILENAME))
                     return true;
                 return false;
             }
@@ -431,7 +431,7 @@ namespace Automation.PluginInstallation
         {
             errorMsg = string.Empty;
             Directory.SetCurrentDirectory(this.BinDirectory);
-            ProcessStartInfo psi = new ProcessStartInfo(System.Resources.Settings.Default.TASKIKILL_EXE_FILENAME)
+            ProcessStartInfo psi = new ProcessStartInfo(Properties.Settings.Default.TASKIKILL_EXE_FILENAME)
             {
                 Arguments = commandLine,
                 UseShellExecute = false,
@@ -449,9 +449,10 @@ namespace Automation.PluginInstallation
                         string result = reader.ReadToEnd();
 						Console.Write(result);
 					}
+                    proc.WaitForExit();
                     if (proc.ExitCode == 0)
                         return true;
-                    errorMsg = System.Resources.Settings.Default.CMD_VALIDATE;
+                    errorMsg = Properties.Settings.Default.CMD_VALIDATE;
                 }
                 return false;
             }
@@ -473,7 +474,7 @@ namespace Automation.PluginInstallation
         {
             try
             {
-                File.Delete(Application.StartupPath + System.Resources.Settings.Default.DOWNLOAD_FOLDER + _fileName);
+                File.Delete(Application.StartupPath + Properties.Settings.Default.DOWNLOAD_FOLDER + _fileName);
                 return true;
             }
             catch
