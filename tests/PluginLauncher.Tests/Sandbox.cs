@@ -24,9 +24,8 @@ namespace PluginLauncher.Tests
     public abstract class Sandbox : IDisposable
     {
         protected static readonly string RepoRoot = FindRepoRoot(AppDomain.CurrentDomain.BaseDirectory);
-        private static readonly HttpListener server;
+        protected static readonly string Served = Path.Combine(Path.GetTempPath(), "PluginLauncher.Tests.served");
         protected readonly string Folder = Path.Combine(Path.GetTempPath(), "PluginLauncher.Tests." + Guid.NewGuid().ToString("N"));
-        protected readonly string Served;
 
         static Sandbox()
         {
@@ -37,7 +36,7 @@ namespace PluginLauncher.Tests
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
             Environment.SetEnvironmentVariable("PATH", Path.Combine(RepoRoot, "stubs", "commands") + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
             int port = new Random().Next(20000, 40000);
-            server = Stubs.DownloadServer.Start(Path.Combine(Path.GetTempPath(), "PluginLauncher.Tests.served"), port);
+            Stubs.DownloadServer.Start(Served, port);
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
         }
 
@@ -47,7 +46,7 @@ namespace PluginLauncher.Tests
             {
                 Environment.SetEnvironmentVariable(name, Directory.CreateDirectory(Path.Combine(Folder, name)).FullName);
             }
-            Served = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "PluginLauncher.Tests.served")).FullName;
+            Directory.CreateDirectory(Served);
             PluginCommon.isConnected = PluginCommon.isFlexEnabled = PluginCommon.isRestartRequired = false;
             Program.ExitCode = 1;
         }
@@ -55,7 +54,6 @@ namespace PluginLauncher.Tests
         public void Dispose()
         {
             Registry.LocalMachine.DeleteSubKeyTree("SOFTWARE", false);
-            Environment.SetEnvironmentVariable("INSTALLER_EXIT_CODE", null);
             Directory.Delete(Folder, true);
             Directory.Delete(Served, true);
         }
