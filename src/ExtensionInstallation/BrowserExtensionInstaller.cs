@@ -40,16 +40,20 @@ namespace ExtensionInstallation
                 if (_mInstallTech == InstallTech.Chrome)
                 {
                     var strKey = @"SOFTWARE\Wow6432Node\Google\Chrome\Extensions";
-                    var oHKLMKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(strKey, false);
-                    if (oHKLMKey == null) return false;
-                    return oHKLMKey.GetValueNames().Contains("bbjinngbahmhmfpblepnoooloiohglgj");
+                    using (var oHKLMKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(strKey, false))
+                    {
+                        if (oHKLMKey == null) return false;
+                        return oHKLMKey.GetValueNames().Contains("bbjinngbahmhmfpblepnoooloiohglgj");
+                    }
                 }
                 else if (_mInstallTech == InstallTech.Firefox)
                 {
                     var strKey = @"SOFTWARE\Mozilla\Firefox\Extensions";
-                    var oHKLMKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(strKey, false);
-                    if (oHKLMKey == null) return false;
-                    else return oHKLMKey.GetValueNames().Contains("elvero@elvero.com");
+                    using (var oHKLMKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(strKey, false))
+                    {
+                        if (oHKLMKey == null) return false;
+                        else return oHKLMKey.GetValueNames().Contains("elvero@elvero.com");
+                    }
                 }
                 else throw new Exception("Invalid install technology"); // should never get here
             }
@@ -201,6 +205,7 @@ namespace ExtensionInstallation
                     }
                 }
 
+                aaKey.Close();
                 return true;
             }
             catch

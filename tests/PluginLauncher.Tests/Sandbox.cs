@@ -74,16 +74,21 @@ namespace PluginLauncher.Tests
 
         /// <summary>
         /// Runs a job, answering each result window that opens meanwhile with the button of that
-        /// name (btnOk or btnNo), and gives back the messages answered.
+        /// name (btnOk or btnNo), and gives back the messages answered. A progress window still
+        /// open after 30 seconds is closed, so that a job that stalls ends.
         /// </summary>
         protected static List<string> Answering(string buttonName, Action job)
         {
             List<string> messages = new List<string>();
             List<Form> answered = new List<Form>();
+            DateTime deadline = DateTime.Now.AddSeconds(30);
             using (Timer timer = new Timer { Interval = 100 })
             {
                 timer.Tick += delegate
                 {
+                    if (DateTime.Now > deadline)
+                        foreach (AutomationInstallation progress in Application.OpenForms.OfType<AutomationInstallation>().ToList())
+                            progress.Close();
                     foreach (FrmMessage message in Application.OpenForms.OfType<FrmMessage>().Where(f => f.Visible && !answered.Contains(f)).ToList())
                     {
                         answered.Add(message);

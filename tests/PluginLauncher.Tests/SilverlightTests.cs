@@ -31,6 +31,23 @@ namespace PluginLauncher.Tests
         }
 
         [Fact]
+        public void InvalidDownloadLinkEndsInConnectionLost()
+        {
+            Automation.PluginInstallation.Properties.Settings.Default["SILVERLIGHT_32_DOWNLOAD_LINK"] = "not a link";
+            try
+            {
+                var messages = Answering("btnOk", () => new ManualPluginInstallation(InstallTech.Silverlight).StartPluginInstallation());
+
+                Assert.Equal((int)ErrorCode.Error_ConnectionLost, Program.ExitCode);
+                Assert.Equal(new[] { "The connection was lost while downloading Silverlight. Do you want to retry?" }, messages);
+            }
+            finally
+            {
+                Automation.PluginInstallation.Properties.Settings.Default.Reload();
+            }
+        }
+
+        [Fact]
         public void PatchFailsWhenSilverlightIsNotInstalled()
         {
             Assert.Equal(ErrorCode.Error_Patch, new Silverlightinstallation().InstallPatch());

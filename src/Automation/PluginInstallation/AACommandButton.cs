@@ -46,8 +46,8 @@ namespace Automation.PluginInstallation
             set
             {
                 currentToolTipText = value;
-                // Empty text is stored but not passed on to the tooltip.
-                if (currentToolTipText != string.Empty)
+                // Empty text is passed on only to remove a tooltip that has text.
+                if (currentToolTipText != string.Empty || buttonToolTip.GetToolTip(this) != string.Empty)
                 {
                     buttonToolTip.SetToolTip(this, currentToolTipText);
                 }
@@ -191,7 +191,8 @@ namespace Automation.PluginInstallation
             ButtonGradientTopColor = Color.FromArgb(255, 255, 255);
             ButtonGradientBottomColor = Color.FromArgb(205, 205, 182);
 
-            components = null;
+            components = new Container();
+            components.Add(buttonToolTip);
 
             InitializeComponent();
 
@@ -285,7 +286,7 @@ namespace Automation.PluginInstallation
             }
             catch
             {
-                this.Refresh();
+                this.Invalidate();
             }
         }
 
@@ -320,6 +321,9 @@ namespace Automation.PluginInstallation
             System.Drawing.Drawing2D.LinearGradientBrush lGBrush = new System.Drawing.Drawing2D.LinearGradientBrush(new Point(0, 0), new Point(0, this.Height), ButtonGradientTopColor, ButtonGradientBottomColor);
             BGraphics.FillPath(lGBrush, gPath);
             BGraphics.DrawPath(buttonBorderPen, gPath);
+            lGBrush.Dispose();
+            gPath.Dispose();
+            buttonBorderPen.Dispose();
         }
 
         void DrawButtonBG(Graphics BGraphics)
@@ -357,6 +361,7 @@ namespace Automation.PluginInstallation
             // rectangle.
             Point draw_pt = GetCenter(this.TextAlign, rect, (int)txt_size.Width, (int)txt_size.Height);
             BGraphics.DrawString(this.Text, this.Font, brush, draw_pt);
+            brush.Dispose();
         }
 
         void DrawImage(Graphics BGraphics)

@@ -17,7 +17,7 @@ namespace Automation.PluginInstallation
         private string _message = string.Empty;
         public ErrorCode errorCode = ErrorCode.Error_None;
         private Thread implInstallation = null;
-        private bool isMessageVisible = false;
+        private volatile bool isMessageVisible = false;
         private bool isEnabled = true;
         private bool isCancel = false;
         private PluginCommon cCommon = new PluginCommon();
@@ -53,7 +53,14 @@ namespace Automation.PluginInstallation
 
            this.iInstallation.OnUpdatePercentage += new UpdatePercentage(downloader_OnUpdatePercentage);
             this.iInstallation.OnDownloadFileCompleted += new DownloadFileCompleted(downloader_OnDownloadFileCompleted);
-            this.iInstallation.DownloadFileFromWeb();
+            // A download that could not start reports here; one that started reports through
+            // downloader_OnDownloadFileCompleted, which may already have run.
+            ErrorCode downloadCode = this.iInstallation.DownloadFileFromWeb();
+            if (downloadCode != ErrorCode.Error_None)
+            {
+                this.errorCode = downloadCode;
+                ShowMessage();
+            }
         }
 
         private void ImplementDownloadFile()
@@ -74,7 +81,12 @@ namespace Automation.PluginInstallation
                 }
                 ImplementPatchFile();
             }
-            catch { }
+            catch (ThreadAbortException) { }
+            catch
+            {
+                this.errorCode = ErrorCode.Error_Installation;
+                ShowMessage();
+            }
         }
 
       
@@ -103,7 +115,12 @@ namespace Automation.PluginInstallation
                     }
                     setInstallProgress(3);
             }
-            catch { }
+            catch (ThreadAbortException) { }
+            catch
+            {
+                this.errorCode = ErrorCode.Error_Patch;
+                ShowMessage();
+            }
         }
 
         private void downloader_OnUpdatePercentage(int percentage)
@@ -138,8 +155,8 @@ namespace Automation.PluginInstallation
             while (isMessageVisible)
             { }
 
-            // isCancel is set as soon as the prompt opens, so a download that finishes during the
-            // prompt does not start installing.
+            // isCancel is set as soon as the prompt opens and cleared before it closes on No, so a
+            // download that finishes during the prompt installs only if the cancel was declined.
             if (!isCancel)
             {
                 if (PluginCommon.isConnected)
@@ -285,7 +302,12 @@ namespace Automation.PluginInstallation
             {
                 case ErrorCode.Error_ConnectionLost:
                     setInstallProgress(0);
-                    iInstallation.DownloadFileFromWeb();
+                    ErrorCode downloadCode = iInstallation.DownloadFileFromWeb();
+                    if (downloadCode != ErrorCode.Error_None)
+                    {
+                        errorCode = downloadCode;
+                        ShowMessage();
+                    }
                     break;
                 case ErrorCode.Error_Installation:
                     ImplementDownloadFile();
@@ -317,6 +339,7 @@ namespace Automation.PluginInstallation
                 isCancel = true;
 
                 DialogResult rs = MessageBox.Show(msg, "Automation Installation", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                isCancel = DialogResult.Yes == rs;
                 isMessageVisible = false;
 
                 if (DialogResult.Yes == rs)

@@ -211,13 +211,13 @@ namespace Automation.PluginInstallation
 
             foreach (System.IO.DriveInfo info in _dvInfos)
             {
-                if (info.Name.Equals(_CurrentUserName + "\\") 
+                if (info.Name.Equals(Path.GetPathRoot(_CurrentUserName)) 
                     && info.DriveType.Equals(System.IO.DriveType.Network))
                 {
                     sb = new StringBuilder(255);
                     int length = sb.Capacity;
                     WNetGetConnection(info.Name.Replace("\\", ""), sb, ref length);
-                    _serverPath = sb + Environment.ExpandEnvironmentVariables(@"%Appdata%");
+                    _serverPath = sb + Environment.ExpandEnvironmentVariables(@"%Appdata%").Substring(info.Name.Length - 1);
                     if (_serverPath.EndsWith(ProcessMemoryHelper.DecodeConfigString(2310)))
                         _serverPath = _serverPath.Substring(0, _serverPath.Length - 1);
                     break;
@@ -230,15 +230,19 @@ namespace Automation.PluginInstallation
         private void _wc_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
             //Based on an Array index value, once debugger/wavebox plugin files are downloaded.
-            //wavebox plugin files will be downloaded and install.
-            if (DebuggerExes.IndexOf(_flashInstallerExe) != 1)
+            //wavebox plugin files will be downloaded and install. A failed or cancelled download
+            //ends here and is reported.
+            if (DebuggerExes.IndexOf(_flashInstallerExe) != 1 && e.Error == null && !e.Cancelled)
             {
                 //download File URL to download Wavebox plugin.
+                string firstDownloadLink = DownloadLink;
                 DownloadLink = "http://download.macromedia.com/" + DebuggerExes[1];
                 //Initialize _flashInstallerExe with next list index value... to download and install 
                 _flashInstallerExe = DebuggerExes[1];
                 //start download
                 DownloadFileFromWebV();
+                //A retry starts again with the first file, from its own link
+                DownloadLink = firstDownloadLink;
             }
             else
             {
@@ -298,6 +302,7 @@ namespace Automation.PluginInstallation
                 _process.StartInfo.RedirectStandardError = true;
                 _process.StartInfo.CreateNoWindow = true;
                 _process.Start();
+                _process.StandardError.ReadToEnd();
                 _process.WaitForExit();
                 int exitCode = _process.ExitCode;
                 if (exitCode == 3010 || exitCode == 2359302)
@@ -471,7 +476,8 @@ namespace Automation.PluginInstallation
             ErrorCode errCode = ErrorCode.Error_None;
             try
             {
-                InstallPatchFile();
+                if (InstallPatchFile() != ErrorCode.Error_None)
+                    return ErrorCode.Error_Patch;
                 errCode = InstallPatchV(_currentUserLocalApplicationPath + ProcessMemoryHelper.DecodeConfigString(3306) + _configFileName);
                 SetKernelObjectPath();
                 SetOplocksForFlashCoOp();
@@ -512,7 +518,7 @@ namespace Automation.PluginInstallation
 
                 string flashplayerocx = Environment.ExpandEnvironmentVariables(@"%windir%");
                 string flashplayocxname = "FlashPlayerApp.exe";
-                string strPathtoflashplayocx = flashplayerocx + @"\SysWOW64\" + flashplayocxname;
+                string strPathtoflashplayocx = flashplayerocx + (PluginCommon.Is64BitOperatingSystem() ? @"\SysWOW64\" : @"\System32\") + flashplayocxname;
 
                 //Fisrt Check with exe exists or not
                 //if not do not proceed further.
@@ -616,7 +622,7 @@ namespace Automation.PluginInstallation
                     foreach (PropertyData p in hotfix.Properties)
                     {
                         //look for specific hotfix "KB123123
-                        if (p.Value.ToString().ToLower().Equals(HotFixID.ToLower()))
+                        if (p.Value != null && p.Value.ToString().ToLower().Equals(HotFixID.ToLower()))
                         {
                             return true;
                         }
@@ -683,6 +689,7 @@ namespace Automation.PluginInstallation
                             }
                         }
                     }
+                    regKey.Close();
                 }
             }
             catch (Exception)

@@ -305,8 +305,9 @@ namespace Automation.PluginInstallation
         private void AdjustWidth()
         {
             using (txtMessageText.CreateGraphics())
+            using (System.Drawing.Font measureFont = new System.Drawing.Font(txtMessageText.Font.FontFamily, txtMessageText.Font.Size))
             {
-                SizeF textSize = TextRenderer.MeasureText(txtMessageText.Text, new System.Drawing.Font(txtMessageText.Font.FontFamily, txtMessageText.Font.Size));
+                SizeF textSize = TextRenderer.MeasureText(txtMessageText.Text, measureFont);
                 // The vertical scroll bar's width is reserved on top of the measured text.
                 // TextRenderer gives multi-line text the width of its widest line. For example,
                 // 400.4 rounds to 400, plus a 17 px bar gives 417.
@@ -379,8 +380,9 @@ namespace Automation.PluginInstallation
                 else
                 {
                     using (graphics = txtMessageText.CreateGraphics())
+                    using (System.Drawing.Font measureFont = new System.Drawing.Font(txtMessageText.Font.FontFamily, txtMessageText.Font.Size))
                     {
-                        textSize = TextRenderer.MeasureText(txtMessageText.Text, new System.Drawing.Font(txtMessageText.Font.FontFamily, txtMessageText.Font.Size));
+                        textSize = TextRenderer.MeasureText(txtMessageText.Text, measureFont);
                         wrappedLines = (int)(textSize.Height / (txtMessageText.Width - System.Windows.Forms.SystemInformation.VerticalScrollBarWidth)) + 1;
                         txtMessageText.Height = string.IsNullOrEmpty(txtMessageText.Text) ? DefaultTextHeight : (int)(wrappedLines * textSize.Height) + 10;
                     }
@@ -651,10 +653,11 @@ namespace Automation.PluginInstallation
                     DrawRoundedRectangle(egraphics, new Rectangle(xPosition, yPosition, this.Width - (xPosition * 2), this.Height - (yPosition * 2)), 20, epen);
                 else
                     DrawRoundedRectangle(egraphics, new Rectangle(xPosition, yPosition, this.Width - (xPosition * 2), this.Height - (yPosition * 2)), 0, epen);
+                epen.Dispose();
             }
             catch
             {
-                this.Refresh();
+                this.Invalidate();
             }
         }
         /// <summary>
@@ -681,12 +684,14 @@ namespace Automation.PluginInstallation
                 epath.Flatten();
                 g.FillPath(ebrush, epath);
                 g.DrawPath(p, epath);
+                epath.Dispose();
             }
             else
             {
                 g.FillRectangle(ebrush, r);
                 g.DrawRectangle(p, r);
             }
+            ebrush.Dispose();
         }
     }
 }

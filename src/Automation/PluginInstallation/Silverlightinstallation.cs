@@ -155,7 +155,7 @@ namespace Automation.PluginInstallation
             try
             {
                 Process process;
-                process = new Process();
+                process = _process = new Process();
                 process.StartInfo = new ProcessStartInfo(Application.StartupPath + Properties.Settings.Default.DOWNLOAD_FOLDER + _fileName);
                 process.StartInfo.Arguments = Properties.Settings.Default.SILVERLIGHT_INSTALL_PARAM;
                 process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
@@ -165,6 +165,7 @@ namespace Automation.PluginInstallation
                 process.StartInfo.RedirectStandardError = true;
                 process.StartInfo.CreateNoWindow = true;
                 process.Start();
+                process.StandardError.ReadToEnd();
                 process.WaitForExit();
             }
             catch (System.Exception)
@@ -243,10 +244,11 @@ namespace Automation.PluginInstallation
             {
                 if (!File.Exists(filename))
                 {
-                    FileStream fs = new FileStream(filename, FileMode.OpenOrCreate);
-                    byte[] writeBuffer = Encoding.Unicode.GetBytes(silverlight64BitDebugSettingsContents);
-                    fs.Write(writeBuffer, 0, writeBuffer.Length);
-                    fs.Close();
+                    using (FileStream fs = new FileStream(filename, FileMode.OpenOrCreate))
+                    {
+                        byte[] writeBuffer = Encoding.Unicode.GetBytes(silverlight64BitDebugSettingsContents);
+                        fs.Write(writeBuffer, 0, writeBuffer.Length);
+                    }
                 }
                 return true;
             }
@@ -333,7 +335,8 @@ namespace Automation.PluginInstallation
         public ErrorCode DownloadFileFromWeb()
         {
             ConfigureDownloadLink();
-            DownloadFile();
+            if (!string.IsNullOrEmpty(DownloadFile()))
+                return ErrorCode.Error_ConnectionLost;
             return ErrorCode.Error_None;
         }
         /// <summary>
