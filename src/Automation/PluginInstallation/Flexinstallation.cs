@@ -52,59 +52,15 @@ namespace Automation.PluginInstallation
         //Create an event to update Percentage in UI
         public event UpdatePercentage OnUpdatePercentage
         {
-            add
-            {
-                UpdatePercentage handler = _updatePercentage;
-                UpdatePercentage recent;
-                do
-                {
-                    recent = handler;
-                    UpdatePercentage newHandler = (UpdatePercentage)System.Delegate.Combine(recent, value);
-                    handler = System.Threading.Interlocked.CompareExchange<UpdatePercentage>(ref _updatePercentage, newHandler, recent);
-                }
-                while (handler != recent);
-            }
-            remove
-            {
-                UpdatePercentage handler = _updatePercentage;
-                UpdatePercentage recent;
-                do
-                {
-                    recent = handler;
-                    UpdatePercentage newHandler = (UpdatePercentage)System.Delegate.Remove(recent, value);
-                    handler = System.Threading.Interlocked.CompareExchange<UpdatePercentage>(ref _updatePercentage, newHandler, recent);
-                }
-                while (handler != recent);
-            }
+            add { _updatePercentage += value; }
+            remove { _updatePercentage -= value; }
         }
 
         //Create and event to Download File Completed
         public event DownloadFileCompleted OnDownloadFileCompleted
         {
-            add
-            {
-                DownloadFileCompleted handler = _downloadFileCompletedHandler;
-                DownloadFileCompleted recent;
-                do
-                {
-                    recent = handler;
-                    DownloadFileCompleted newHandler = (DownloadFileCompleted)System.Delegate.Combine(recent, value);
-                    handler = System.Threading.Interlocked.CompareExchange<DownloadFileCompleted>(ref _downloadFileCompletedHandler, newHandler, recent);
-                }
-                while (handler != recent);
-            }
-            remove
-            {
-                DownloadFileCompleted handler = _downloadFileCompletedHandler;
-                DownloadFileCompleted recent;
-                do
-                {
-                    recent = handler;
-                    DownloadFileCompleted newHandler = (DownloadFileCompleted)System.Delegate.Remove(recent, value);
-                    handler = System.Threading.Interlocked.CompareExchange<DownloadFileCompleted>(ref _downloadFileCompletedHandler, newHandler, recent);
-                }
-                while (handler != recent);
-            }
+            add { _downloadFileCompletedHandler += value; }
+            remove { _downloadFileCompletedHandler -= value; }
         }
 
 
