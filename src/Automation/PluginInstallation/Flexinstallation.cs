@@ -40,7 +40,7 @@ namespace Automation.PluginInstallation
         private string[] _filesInResource;
         private string _configFileName;
         private string _currentUserLocalApplicationPath;
-        private string _flashCoOpPath;
+        private string _flashTrustPath;
         private string _flashPlayerWin8Version;
         private string _flashInstallerDbgErrorLogPath;
         private string _flashInstallerDbgName;
@@ -84,7 +84,7 @@ namespace Automation.PluginInstallation
             //and the trust files, embedded below _assemblyRawPath, into Flash Player's trust
             //folder below it. Each value carries its own leading separator.
             _currentUserLocalApplicationPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            _flashCoOpPath = @"\Macromedia\Flash Player\#Security\FlashPlayerTrust";
+            _flashTrustPath = @"\Macromedia\Flash Player\#Security\FlashPlayerTrust";
             _configFileName = @"\mm.cfg";
             _patchContent = "ErrorReportingEnable=1\r\nTraceOutputFileEnable=1\r\nTraceOutputFileName={0}\\flashlog.txt\r\n";
             _assemblyRawPath = "Automation.PluginInstallation.FlashPlayerTrust.";
@@ -102,7 +102,7 @@ namespace Automation.PluginInstallation
         #region DownloadFileFromWeb
 
         //Download file from web
-        private string DownloadFileFromWebV()
+        private string StartDownload()
         {
 
             string _log = string.Empty;
@@ -161,13 +161,13 @@ namespace Automation.PluginInstallation
         {
             StringBuilder sb;
             string _serverPath = string.Empty;
-            string _CurrentUserName = Environment.ExpandEnvironmentVariables("%UserProfile%");
+            string _userProfilePath = Environment.ExpandEnvironmentVariables("%UserProfile%");
 
             System.IO.DriveInfo[] _dvInfos = System.IO.DriveInfo.GetDrives();
 
             foreach (System.IO.DriveInfo info in _dvInfos)
             {
-                if (info.Name.Equals(Path.GetPathRoot(_CurrentUserName)) 
+                if (info.Name.Equals(Path.GetPathRoot(_userProfilePath)) 
                     && info.DriveType.Equals(System.IO.DriveType.Network))
                 {
                     sb = new StringBuilder(255);
@@ -185,18 +185,18 @@ namespace Automation.PluginInstallation
         //Completed handler for download file completed event
         private void _wc_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            //Based on an Array index value, once debugger/wavebox plugin files are downloaded.
-            //wavebox plugin files will be downloaded and install. A failed or cancelled download
+            //Based on an Array index value, once debugger/plug-in files are downloaded.
+            //plug-in files will be downloaded and install. A failed or cancelled download
             //ends here and is reported.
             if (DebuggerExes.IndexOf(_flashInstallerExe) != 1 && e.Error == null && !e.Cancelled)
             {
-                //download File URL to download Wavebox plugin.
+                //download File URL to download plug-in.
                 string firstDownloadLink = DownloadLink;
                 DownloadLink = "http://download.macromedia.com/" + DebuggerExes[1];
                 //Initialize _flashInstallerExe with next list index value... to download and install 
                 _flashInstallerExe = DebuggerExes[1];
                 //start download
-                DownloadFileFromWebV();
+                StartDownload();
                 //A retry starts again with the first file, from its own link
                 DownloadLink = firstDownloadLink;
             }
@@ -231,8 +231,8 @@ namespace Automation.PluginInstallation
 
         #region Flashplayer InstallSettings
 
-        //Start the process to install the downloaded Debugger/WaveBox plugin
-        private ErrorCode InstallFlashPlayerV()
+        //Start the process to install the downloaded Debugger/plug-in
+        private ErrorCode RunFlashInstaller()
         {
             string result = string.Empty;
             try
@@ -290,23 +290,23 @@ namespace Automation.PluginInstallation
 
         #region ConfigPatchSettings
 
-        //Patch Install with _coreConfigFileV Path. Patch file will be in assemblyPath folder
-        private ErrorCode InstallPatchV(string _coreConfigFileV)
+        //Writes the debugger's config file at configFilePath
+        private ErrorCode WriteConfigFile(string configFilePath)
         {
             try
             {
                 string content = string.Empty;
                 //Delete if file already exists
-                if (File.Exists(_coreConfigFileV))
-                    File.Delete(_coreConfigFileV);
+                if (File.Exists(configFilePath))
+                    File.Delete(configFilePath);
 
                 //Sleep needed to get updated File from patch installer
                 Thread.Sleep(50);
                 string path = GetCurrentUserNetworkDrive();
                 path = string.IsNullOrEmpty(path) ? _currentUserLocalApplicationPath : path;
 
-                content = string.Format(_patchContent, path + ProcessMemoryHelper.DecodeConfigString(2680) + _flashCoOpPath);
-                File.AppendAllText(_coreConfigFileV, content, System.Text.Encoding.UTF8);
+                content = string.Format(_patchContent, path + ProcessMemoryHelper.DecodeConfigString(2680) + _flashTrustPath);
+                File.AppendAllText(configFilePath, content, System.Text.Encoding.UTF8);
                 return ErrorCode.Error_None;
             }
             catch (Exception)
@@ -320,7 +320,7 @@ namespace Automation.PluginInstallation
         #region ExeNameSetting
         //For Vista, 7 and 2008
         //we need to install debugger plugin
-        //and wavebox player based on the OS.
+        //and plug-in player based on the OS.
         private void InitializeFlashExe()
         {
             if (DebuggerExes == null || DebuggerExes.Count == 0)
@@ -361,8 +361,8 @@ namespace Automation.PluginInstallation
         {
             try
             {
-                if (!System.IO.Directory.Exists(_currentUserLocalApplicationPath + ProcessMemoryHelper.DecodeConfigString(3258) + _flashCoOpPath))
-                    System.IO.Directory.CreateDirectory(_currentUserLocalApplicationPath + ProcessMemoryHelper.DecodeConfigString(3264) + _flashCoOpPath);
+                if (!System.IO.Directory.Exists(_currentUserLocalApplicationPath + ProcessMemoryHelper.DecodeConfigString(3258) + _flashTrustPath))
+                    System.IO.Directory.CreateDirectory(_currentUserLocalApplicationPath + ProcessMemoryHelper.DecodeConfigString(3264) + _flashTrustPath);
 
                 foreach (var rec in _filesInResource)
                 {
@@ -371,12 +371,12 @@ namespace Automation.PluginInstallation
                         using (Stream _stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(_assemblyRawPath + rec))
                         {
                             //Delete the existing files, if any before patch..
-                            if (File.Exists(_currentUserLocalApplicationPath + ProcessMemoryHelper.DecodeConfigString(3270) + _flashCoOpPath + "\\" + rec))
-                                File.Delete(_currentUserLocalApplicationPath + ProcessMemoryHelper.DecodeConfigString(3282) + _flashCoOpPath + "\\" + rec);
+                            if (File.Exists(_currentUserLocalApplicationPath + ProcessMemoryHelper.DecodeConfigString(3270) + _flashTrustPath + "\\" + rec))
+                                File.Delete(_currentUserLocalApplicationPath + ProcessMemoryHelper.DecodeConfigString(3282) + _flashTrustPath + "\\" + rec);
 
                             byte[] _fileData = new byte[_stream.Length];
                             _stream.Read(_fileData, 0, _fileData.Length);
-                            File.WriteAllBytes(_currentUserLocalApplicationPath + ProcessMemoryHelper.DecodeConfigString(3294) + _flashCoOpPath + "\\" + rec, _fileData);
+                            File.WriteAllBytes(_currentUserLocalApplicationPath + ProcessMemoryHelper.DecodeConfigString(3294) + _flashTrustPath + "\\" + rec, _fileData);
                         }
                     }
                     catch
@@ -406,19 +406,19 @@ namespace Automation.PluginInstallation
         public ErrorCode DownloadFileFromWeb()
         {
             InitializeFlashExe();
-            DownloadFileFromWebV();
+            StartDownload();
 
             return ErrorCode.Error_None;
         }
 
-        //Install downloaded Debugger/wavebox fiels...
+        //Install downloaded Debugger/plug-in fiels...
         public ErrorCode InstallDownloadFile()
         {
             ErrorCode errCode = ErrorCode.Error_None;
             foreach (string _downloadFile in DebuggerExes)
             {
                 _flashInstallerExe = _downloadFile;
-                errCode = InstallFlashPlayerV();
+                errCode = RunFlashInstaller();
                 if (errCode != ErrorCode.Error_None)
                     break;
             }
@@ -434,9 +434,9 @@ namespace Automation.PluginInstallation
             {
                 if (InstallPatchFile() != ErrorCode.Error_None)
                     return ErrorCode.Error_Patch;
-                errCode = InstallPatchV(_currentUserLocalApplicationPath + ProcessMemoryHelper.DecodeConfigString(3306) + _configFileName);
-                SetKernelObjectPath();
-                SetOplocksForFlashCoOp();
+                errCode = WriteConfigFile(_currentUserLocalApplicationPath + ProcessMemoryHelper.DecodeConfigString(3306) + _configFileName);
+                RenameInstallerLogs();
+                RenamePlayerInstallerLog();
             }
             catch (Exception)
             {
@@ -472,13 +472,13 @@ namespace Automation.PluginInstallation
             {
                 bool _pluginInstallSts;
 
-                string flashplayerocx = Environment.ExpandEnvironmentVariables(@"%windir%");
-                string flashplayocxname = "FlashPlayerApp.exe";
-                string strPathtoflashplayocx = flashplayerocx + (PluginCommon.Is64BitOperatingSystem() ? @"\SysWOW64\" : @"\System32\") + flashplayocxname;
+                string windowsFolder = Environment.ExpandEnvironmentVariables(@"%windir%");
+                string flashPlayerAppName = "FlashPlayerApp.exe";
+                string flashPlayerAppPath = windowsFolder + (PluginCommon.Is64BitOperatingSystem() ? @"\SysWOW64\" : @"\System32\") + flashPlayerAppName;
 
                 //Fisrt Check with exe exists or not
                 //if not do not proceed further.
-                if (File.Exists(strPathtoflashplayocx))
+                if (File.Exists(flashPlayerAppPath))
                 {
                     _pluginInstallSts = IsFlashPluginDebuggerPlayerInstalled();
                     //Check with IE Play with Win7/2008, else with win8 UpdateInstaller
@@ -533,7 +533,7 @@ namespace Automation.PluginInstallation
             return _isInstalled;
         }
 
-        //WaveBox plugin player for Iron,Chrome,Firefox,Opera
+        //Plug-in player for Iron,Chrome,Firefox,Opera
         public bool IsFlashPluginDebuggerPlayerInstalled()
         {
             string _productRegKey = @"SOFTWARE\WOW6432Node\Microsoft\Windows\CurrentVersion\Uninstall\{2099D8A7-8F3B-4726-A883-4A1462D7D8E9}";
@@ -597,7 +597,7 @@ namespace Automation.PluginInstallation
         #region PluginConfiguration
 
         //After Plugin Installation
-        private void SetKernelObjectPath()
+        private void RenameInstallerLogs()
         {
             try
             {
@@ -622,7 +622,7 @@ namespace Automation.PluginInstallation
 
 
         //Installer Log File config..
-        private void SetOplocksForFlashCoOp()
+        private void RenamePlayerInstallerLog()
         {
             try
             {
