@@ -22,7 +22,7 @@ namespace PluginLauncher.Tests
 
                 yes.PerformClick();
 
-                Assert.True(PluginCommon.isFlexEnabled);
+                Assert.True(PluginCommon.isRetryChosen);
                 Assert.False(message.Visible);
             }
         }
@@ -40,7 +40,7 @@ namespace PluginLauncher.Tests
 
                 Field<AACommandButton>(message, "btnOk").PerformClick();
 
-                Assert.False(PluginCommon.isFlexEnabled);
+                Assert.False(PluginCommon.isRetryChosen);
                 Assert.False(message.Visible);
             }
         }

@@ -47,7 +47,7 @@ namespace PluginLauncher.Tests
                 Environment.SetEnvironmentVariable(name, Directory.CreateDirectory(Path.Combine(Folder, name)).FullName);
             }
             Directory.CreateDirectory(Served);
-            PluginCommon.isConnected = PluginCommon.isFlexEnabled = PluginCommon.isRestartRequired = false;
+            PluginCommon.isConnected = PluginCommon.isRetryChosen = PluginCommon.isRestartRequired = false;
             Program.ExitCode = 1;
         }
 

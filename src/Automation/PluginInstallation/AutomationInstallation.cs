@@ -265,7 +265,7 @@ namespace Automation.PluginInstallation
 
                 // Each retry calls back into ShowMessage on failure, so the stack grows by one
                 // level for every retry.
-                if (PluginCommon.isFlexEnabled)
+                if (PluginCommon.isRetryChosen)
                 {
                     this.Invoke(setOpacity = new MethodInvoker(
                         delegate() { Opacity = 100; }));
@@ -323,7 +323,7 @@ namespace Automation.PluginInstallation
         /// </summary>
         private void RemovePendingValues()
         {
-            PluginCommon.isFlexEnabled = false;
+            PluginCommon.isRetryChosen = false;
             PluginCommon.isConnected = false;
         }
 
@@ -352,7 +352,7 @@ namespace Automation.PluginInstallation
 
                     // isCancel stays true after a confirmed cancel unless a retry was chosen in
                     // the message dialog.
-                    if (PluginCommon.isFlexEnabled)
+                    if (PluginCommon.isRetryChosen)
                     {
                         isCancel = false;
                     }

@@ -451,7 +451,7 @@ namespace Automation.PluginInstallation
         {
             // Only this handler sets the shared flag. Ok closes without touching it, and nothing
             // here resets it.
-            PluginCommon.isFlexEnabled = true;
+            PluginCommon.isRetryChosen = true;
             Close();
         }
     }

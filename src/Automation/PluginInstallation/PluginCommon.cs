@@ -19,7 +19,7 @@ namespace Automation.PluginInstallation
         /// <summary>
         /// Set when the user chose to retry in the message window.
         /// </summary>
-        public static bool isFlexEnabled;
+        public static bool isRetryChosen;
         /// <summary>
         /// Set when an installer asked for a restart.
         /// </summary>
