@@ -35,8 +35,8 @@ namespace Automation.PluginLauncher
                 else if (cmdArgs[1].ToLower().Equals("silumulatorpatch"))
                 {
                     //Apply patch to Flex installer
-                    Flexinstallation installSilverlight = new Flexinstallation();
-                    installSilverlight.InstallPatch();
+                    Flexinstallation installFlex = new Flexinstallation();
+                    installFlex.InstallPatch();
                     return;
                 }
                 else if (cmdArgs[1].ToLower().Equals("chrome"))
@@ -52,8 +52,8 @@ namespace Automation.PluginLauncher
                 else if (cmdArgs[1].ToLower().Equals("chromepatch"))
                 {
                     //Apply patch to chrome Extension                                    
-                    BrowserExtensionInstaller oDectivatePlugin = new BrowserExtensionInstaller(InstallTech.Chrome);
-                    oDectivatePlugin.Reset();
+                    BrowserExtensionInstaller chromeExtension = new BrowserExtensionInstaller(InstallTech.Chrome);
+                    chromeExtension.Reset();
                     return;
                 }
                 else
