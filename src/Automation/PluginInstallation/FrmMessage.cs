@@ -223,7 +223,7 @@ namespace Automation.PluginInstallation
             // picStopSign
             // 
             picStopSign.BackColor = System.Drawing.Color.Transparent;
-            picStopSign.Image = ((System.Drawing.Image)(resources.GetObject("eqwMBt8d3.Image")));
+            picStopSign.Image = ((System.Drawing.Image)(resources.GetObject("picStopSign.Image")));
             picStopSign.Location = new System.Drawing.Point(16, 18);
             picStopSign.Name = "picStopSign";
             picStopSign.Size = new System.Drawing.Size(36, 34);
@@ -234,7 +234,7 @@ namespace Automation.PluginInstallation
             // picWarning
             // 
             picWarning.BackColor = System.Drawing.Color.Transparent;
-            picWarning.Image = ((System.Drawing.Image)(resources.GetObject("euDycPGiB.Image")));
+            picWarning.Image = ((System.Drawing.Image)(resources.GetObject("picWarning.Image")));
             picWarning.Location = new System.Drawing.Point(16, 18);
             picWarning.Name = "picWarning";
             picWarning.Size = new System.Drawing.Size(33, 33);
