@@ -14,13 +14,11 @@ namespace Automation.PluginInstallation
         public int type;
         private InstallTech TechType;
         private Plugins.IPluginInstaller iInstallation;
-        private string _message = string.Empty;
         public ErrorCode errorCode = ErrorCode.Error_None;
         private Thread implInstallation = null;
         private volatile bool isMessageVisible = false;
         private bool isEnabled = true;
         private bool isCancel = false;
-        private PluginCommon cCommon = new PluginCommon();
                
 
         #endregion
@@ -90,12 +88,12 @@ namespace Automation.PluginInstallation
         }
 
       
-        private void setCancelButton(bool e)
+        private void setCancelButton(bool enabled)
         {
             this.Invoke(new MethodInvoker(delegate()
                                       {
-                                          this.btnCancel.Enabled = isEnabled = e;
-                                          this.btnCancel.ButtonEnabled = isEnabled = e;
+                                          this.btnCancel.Enabled = isEnabled = enabled;
+                                          this.btnCancel.ButtonEnabled = isEnabled = enabled;
                                       }));
         }
 
@@ -125,13 +123,11 @@ namespace Automation.PluginInstallation
 
         private void downloader_OnUpdatePercentage(int percentage)
         {
-            MethodInvoker ddd = null;
-
             try
             {
                 if (!isMessageVisible)
                 {
-                    this.Invoke(ddd = new MethodInvoker(delegate()
+                    this.Invoke(new MethodInvoker(delegate()
                     {
                         if (percentage != 100)
                         {
@@ -171,13 +167,13 @@ namespace Automation.PluginInstallation
             }          
         }
 
-        private void setInstallProgress(int e)
+        private void setInstallProgress(int step)
         {
             try
             {
                 // Busy-waits while the cancel prompt is open so that no new step is displayed
                 // under it. The final step is exempt.
-                while (isMessageVisible && e != 3)
+                while (isMessageVisible && step != 3)
                 { }
 
                 string strStep = string.Empty;
@@ -185,7 +181,7 @@ namespace Automation.PluginInstallation
 
                 // Steps map to bar values 0, 100, 200 and 300 of 300 and to labels 0%, 35%, 75%
                 // and 100%.
-                switch (e)
+                switch (step)
                 {
                     case 0:
                         if (TechType == InstallTech.Silverlight)
@@ -228,7 +224,7 @@ namespace Automation.PluginInstallation
 
                 // On the final step, the downloaded files are removed and the result becomes
                 // Error_Restart or Error_None before it is reported.
-                if (e == 3)
+                if (step == 3)
                 {
                     iInstallation.DeleteFiles();
                     Thread.Sleep(1000);
@@ -247,15 +243,12 @@ namespace Automation.PluginInstallation
         /// </summary>
         private void ShowMessage()
         {
-            MethodInvoker method = null;
-            MethodInvoker setOpacity = null;
-            MethodInvoker kill = null;
             try
             {
                 // Both flags are cleared before the dialog opens. Only a value set again while
                 // FrmMessage is shown leads to a retry rather than closing the form.
                 RemovePendingValues();
-                this.Invoke(method = new MethodInvoker(delegate()
+                this.Invoke(new MethodInvoker(delegate()
                 {
                     Opacity = 0;
                     FrmMessage fMsg = new FrmMessage(TechType, errorCode);
@@ -267,14 +260,14 @@ namespace Automation.PluginInstallation
                 // level for every retry.
                 if (PluginCommon.isRetryChosen)
                 {
-                    this.Invoke(setOpacity = new MethodInvoker(
+                    this.Invoke(new MethodInvoker(
                         delegate() { Opacity = 100; }));
                     Application.DoEvents();
                     ImplementBasedOnAction();
                 }
                 else
                 {
-                    this.Invoke(kill = new MethodInvoker(delegate()
+                    this.Invoke(new MethodInvoker(delegate()
                     {
                         if (implInstallation != null && implInstallation.IsAlive)
                         {
