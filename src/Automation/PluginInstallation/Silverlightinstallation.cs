@@ -151,11 +151,9 @@ namespace Automation.PluginInstallation
         /// <returns></returns>
         ErrorCode RunDownloadFile()
         {
-            string errDescription = string.Empty;
             try
             {
-                Process process;
-                process = _process = new Process();
+                Process process = _process = new Process();
                 process.StartInfo = new ProcessStartInfo(Application.StartupPath + Properties.Settings.Default.DOWNLOAD_FOLDER + _fileName);
                 process.StartInfo.Arguments = Properties.Settings.Default.SILVERLIGHT_INSTALL_PARAM;
                 process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
@@ -180,7 +178,7 @@ namespace Automation.PluginInstallation
         private void ConfigureDownloadLink()
         {
             //Checking whether the silverlight 64 bit setup applies
-            if (Silveligh64BitDetection())
+            if (Silverlight64BitDetection())
             {
                 DownloadLink = Properties.Settings.Default.SILVERLIGHT_64_DOWNLOAD_LINK;
                 _fileName = Properties.Settings.Default.SILVERLIGHT_64_DOWNLOAD_FILENAME;
@@ -288,7 +286,7 @@ namespace Automation.PluginInstallation
         private void updateClient(object sender, DownloadProgressChangedEventArgs e)
         {
             if (_updatePercentageEvent != null)
-                _updatePercentageEvent((int)e.ProgressPercentage);
+                _updatePercentageEvent(e.ProgressPercentage);
         }
         //Notify silverlight download complete event to GUI.
         void downloadClient(object sender, AsyncCompletedEventArgs e)
@@ -305,7 +303,7 @@ namespace Automation.PluginInstallation
         /// This method is used to check the installed is 64-bit or not
         /// </summary>
         /// <returns></returns>
-        public bool Silveligh64BitDetection()
+        public bool Silverlight64BitDetection()
         {
             bool retVal = false;
             if (PluginCommon.Is64BitOperatingSystem())
@@ -399,7 +397,6 @@ namespace Automation.PluginInstallation
         /// </summary>
         public bool IsInstalled()
         {
-            string cDirectory = Directory.GetCurrentDirectory();
             try
             {
                 if (File.Exists(BinDirectory + Properties.Settings.Default.SILVERLIGHT64_CORE_FILE)
@@ -415,17 +412,17 @@ namespace Automation.PluginInstallation
         /// <summary>
         /// This method sets the current directory and restores the given directory when the process exits
         /// </summary>
-        private void SetCurrentDirectory(string copyDir, string setDirective)
+        private void SetCurrentDirectory(string restoreDirectory, string directory)
         {
-            if (string.IsNullOrEmpty(setDirective)) return;
-            Process processes = Process.GetCurrentProcess();
-            processes.Exited += delegate
+            if (string.IsNullOrEmpty(directory)) return;
+            Process currentProcess = Process.GetCurrentProcess();
+            currentProcess.Exited += delegate
             {
                 //Restore the default directory
-                Directory.SetCurrentDirectory(copyDir);
+                Directory.SetCurrentDirectory(restoreDirectory);
             };
 
-            Directory.SetCurrentDirectory(setDirective);
+            Directory.SetCurrentDirectory(directory);
         }
         /// <summary>
         /// This method is used to run the helper executable with the given command line
