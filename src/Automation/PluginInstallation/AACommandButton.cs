@@ -372,8 +372,7 @@ namespace Automation.PluginInstallation
 
         Rectangle GetImageRectangle()
         {
-            Rectangle image;
-            image = new Rectangle(0, 0, 0, 0);
+            Rectangle image = new Rectangle(0, 0, 0, 0);
 
             Image ImageToPaint = this.Image;
 
@@ -401,8 +400,7 @@ namespace Automation.PluginInstallation
         /// </summary>
         Point GetCenter(ContentAlignment align, Rectangle backBounds, int w, int h)
         {
-            Point p;
-            p = new Point(0, 0);
+            Point p = new Point(0, 0);
             switch (align)
             {
                 case ContentAlignment.MiddleLeft:
@@ -443,8 +441,8 @@ namespace Automation.PluginInstallation
                     break;
             }
             // Converts the bounds-relative position to control coordinates.
-            p.X += (int)backBounds.Left;
-            p.Y += (int)backBounds.Top;
+            p.X += backBounds.Left;
+            p.Y += backBounds.Top;
             return p;
         }
 
