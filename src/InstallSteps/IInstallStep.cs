@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Plugins;
-using System.ComponentModel.Design;
+using Automation.PluginInstallation;
 
 namespace InstallSteps
 {
@@ -10,8 +10,8 @@ namespace InstallSteps
     /// </summary>
     interface IInstallStep
     {
-        System.Boolean IsComplete();
-        Automation.PluginInstallation.ErrorCode Execute();
+        bool IsComplete();
+        ErrorCode Execute();
         void Reset();
     }
 }

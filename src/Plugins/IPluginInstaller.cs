@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Management;
 using System.Windows.Forms;
 
-using System.ComponentModel.Design;
+using Automation.PluginInstallation;
 
 namespace Plugins
 {
@@ -13,15 +13,15 @@ namespace Plugins
     /// </summary>
     interface IPluginInstaller
     {
-        System.Collections.Generic.List<System.String> DebuggerExes { get; set; }
-        System.String DownloadLink { get; set; }
-        event Automation.PluginInstallation.UpdatePercentage OnUpdatePercentage;
-        event Automation.PluginInstallation.DownloadFileCompleted OnDownloadFileCompleted;
-        Automation.PluginInstallation.ErrorCode DownloadFileFromWeb();
-        Automation.PluginInstallation.ErrorCode InstallDownloadFile();
-        Automation.PluginInstallation.ErrorCode InstallPatch();
-        System.Boolean IsInstalled();
+        List<string> DebuggerExes { get; set; }
+        string DownloadLink { get; set; }
+        event UpdatePercentage OnUpdatePercentage;
+        event DownloadFileCompleted OnDownloadFileCompleted;
+        ErrorCode DownloadFileFromWeb();
+        ErrorCode InstallDownloadFile();
+        ErrorCode InstallPatch();
+        bool IsInstalled();
         void RaiseCancelEvent();
-        System.Boolean DeleteFiles();
+        bool DeleteFiles();
     }
 }
